@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LevelEndStarScript : MonoBehaviour {
+    /// <summary>
+    /// Only logs.
+    /// </summary>
+    public void animationCompleted()
+    {
+        Debug.Log("Animation Completed!");
+    }
+}

@@ -1,0 +1,22 @@
+public enum LevelType
+{
+    /// <summary>
+    /// Numbering starts at 1, so a zero-initialized LevelType matches no member.
+    /// </summary>
+    BASKETS = 1,
+    BASKETS_IN_ROW = 2,
+    BASKETS_IN_LIMITED_SHOTS = 3,
+    BASKETS_IN_ROW_IN_LIMITED_SHOTS = 4,
+    BASKETS_IN_ROW_WITH_EXACTLY_CLEAN = 5,
+    BASKETS_WITH_CLEAN_SHOTS = 6,
+    BASKETS_WITH_CLEAN_SHOTS_IN_LIMITED_SHOTS = 7,
+    BASKETS_WITH_EXACTLY_CLEAN = 8,
+    BASKETS_WITH_EXACTLY_CLEAN_IN_LIMITED_SHOTS = 9,
+    CLEAN_SHOTS = 10,
+    CLEAN_IN_LIMITED_SHOTS = 11,
+    SCORE = 12,
+    SCORE_WITH_AT_LEAST_CLEAN = 13,
+    SCORE_WITH_EXACTLY_CLEAN = 14,
+    SCORE_IN_LIMITED_SHOTS = 15,
+    BALLS = 16
+}
