@@ -33,7 +33,7 @@ public class PackItemController : MonoBehaviour
                 lockText.gameObject.SetActive(true);
             }
             Debug.Log("Store Id:" + storeId);
-            if (storeId != ItemCategory.DEFAULT)
+            if (storeId != ItemCategory.none)
             {
                 lockText.text = "Earn " + starsToUnlock.ToString() + " stars \n OR";
                 unlockButton.gameObject.SetActive(true);
@@ -70,7 +70,7 @@ public class PackItemController : MonoBehaviour
             fromMenu.gameObject.SetActive(false);
             toMenu.gameObject.SetActive(true);
         }
-        else if (isLocked == true && storeId != ItemCategory.DEFAULT)
+        else if (isLocked == true && storeId != ItemCategory.none)
         {
             GCStoreManager.instance.PurchaseProduct(storeId.ToString());
         }
@@ -82,7 +82,7 @@ public class PackItemController : MonoBehaviour
     /// </summary>
     private void Update()
     {
-        if (storeId != ItemCategory.DEFAULT)
+        if (storeId != ItemCategory.none)
         {
             if (GameStateManager.instance.data.isPurchased(storeId) && updateHandled == false)
             {
@@ -101,7 +101,7 @@ public class PackItemController : MonoBehaviour
             else
             {
                 StoreItem me = GCStoreManager.instance.getStoreItem(storeId);
-                if (storeId != ItemCategory.DEFAULT && me.price != string.Empty)
+                if (storeId != ItemCategory.none && me.price != string.Empty)
                 {
                     unlockButtonText.text = me.price;
                 }
