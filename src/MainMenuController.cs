@@ -92,8 +92,12 @@ public class MainMenuController : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Plays the highest unlocked level of the selected pack.
+    /// </summary>
     public void OnPlayGame()
     {
+        LevelManager.instance.setCurrentLevelNumber(LevelManager.instance.getMaxUnlockedLevelNumberInSelectedPack());
         GameObject.Find("gameScript").GetComponent<gameScript>().Restart();
         SceneManager.LoadScene("play_court");
     }

@@ -15,9 +15,9 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName) { pending = sceneName; }
 
-        internal static void LoadPending()
+        internal static bool LoadPending()
         {
-            if (pending == null) return;
+            if (pending == null) return false;
             Action builder = builders[pending];
             pending = null;
             foreach (GameObject root in Engine.roots.ToArray())
@@ -25,6 +25,7 @@ namespace UnityEngine.SceneManagement
                 if (!root.keepOnLoad) root.DestroyTree();
             }
             Engine.Build(builder);
+            return true;
         }
     }
 }

@@ -117,6 +117,16 @@ namespace UnityEngine
             return default(T);
         }
 
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
+            foreach (Component c in components)
+            {
+                if (c is T t) found.Add(t);
+            }
+            return found.ToArray();
+        }
+
         public T AddComponent<T>() where T : Component
         {
             return (T)AddComponent(typeof(T));
@@ -327,7 +337,7 @@ namespace UnityEngine
         internal static int building;
         internal static int frameCount;
 
-        internal static List<GameObject> AllObjects()
+        public static List<GameObject> AllObjects()
         {
             List<GameObject> all = new List<GameObject>();
             foreach (GameObject root in roots) Collect(root.transform, all);
@@ -352,8 +362,8 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>One frame: Start, Update, OnGUI, coroutines, then a scene load asked for during it.</summary>
-        public static void Frame()
+        /// <summary>One frame: Start, Update, OnGUI, coroutines, then a scene load asked for during it; true if one took place.</summary>
+        public static bool Frame()
         {
             frameCount++;
             foreach (string phase in new[] { "Start", "Update", "OnGUI" })
@@ -372,10 +382,11 @@ namespace UnityEngine
             {
                 if (!co.Tick()) coroutines.Remove(co);
             }
-            SceneManager.LoadPending();
+            bool loaded = SceneManager.LoadPending();
             Time.time += Time.deltaTime * Time.timeScale;
             Time.realtimeSinceStartup += Time.deltaTime;
             Input.EndFrame();
+            return loaded;
         }
 
         /// <summary>Destroys every object, kept ones too, as when the app is closed.</summary>
