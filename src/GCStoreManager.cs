@@ -223,6 +223,7 @@ public class GCStoreManager : MonoBehaviour, IStoreListener
                     GameStateManager.instance.data.itemPurchased(item);
                         
                 }
+                GameStateManager.instance.bumpShinyThingsAfterPurchase(productItemCategoryParsed);
                 GameStateManager.instance.saveGameState();
         }
         // Otherwise ...

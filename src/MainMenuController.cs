@@ -104,7 +104,7 @@ public class MainMenuController : MonoBehaviour
 
     public void OnRestorePurchases()
     {
-        GCStoreManager.instance.restoreTransactions();
+        GCStoreManager.instance.RestorePurchases();
     }
 
     /// <summary>

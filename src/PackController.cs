@@ -7,10 +7,10 @@ public class PackController : MonoBehaviour
     public GameObject mainMenu;
 
     /// <summary>
-    /// Sets the selected pack when this submenu first wakes, which LevelItemController.Start relies
-    /// on.
+    /// Sets the selected pack each time this submenu opens, which LevelItemController.Start and
+    /// onClick rely on.
     /// </summary>
-    void Awake()
+    void OnEnable()
     {
         LevelManager.instance.setSelectedPackNumber(packNumber);
     }
