@@ -1,32 +1,38 @@
 using UnityEngine;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+using static Player;
 
 public class LaunchTests
 {
-    static GameStateManager Launch()
+    [Fact]
+    public void FirstLaunchGivesShinyThingsAndSoundOnceAndLaterLaunchesKeepProgress()
     {
-        Engine.Reset();
-        Engine.Build(() =>
-        {
-            new GameObject("GameStateManager", typeof(GameStateManager));
-            new GameObject("LevelManager", typeof(LevelManager));
-        });
-        return GameStateManager.instance;
+        FirstLaunch();
+        Assert.Equal(1, GameStateManager.instance.getLaunchCount());
+        Assert.Equal(72, LevelManager.instance.getLevels().Count);
+        Assert.Equal("15", Text("TotalShinyThings"));
+        Assert.True(Shown("SoundOnButton"));
+        PlayLevel(1, 1);
+        EndLevel(5, 5, 3600);
+
+        Host.Launch();
+        Assert.Equal(2, GameStateManager.instance.getLaunchCount());
+        Assert.Equal("15", Text("TotalShinyThings"));
+        Assert.Equal("2", Text("TotalStars"));
+        Assert.False(Shown("OneButtonDialogPreFab(Clone)"));
     }
 
     [Fact]
-    public void FirstLaunchGrantsShinyThingsOnceAndLaterLaunchesCount()
+    public void PlayerFromBeforeShinyThingsGetsThemAndTheNoticeOnce()
     {
-        PlayerPrefs.DeleteAll();
-        GameStateManager first = Launch();
-        Assert.Equal(1, first.getLaunchCount());
-        Assert.Equal(15, first.getShinyThingsCount());
-        Assert.Equal(72, LevelManager.instance.getLevels().Count);
+        FirstLaunch(("launch_count", 4));
+        Assert.Equal(5, GameStateManager.instance.getLaunchCount());
+        Assert.Equal(15, Shiny);
+        Assert.Contains("shiny things", Text("Message"));
+        Tap("FirstButton");
+        Assert.False(Shown("OneButtonDialogPreFab(Clone)"));
 
-        GameStateManager second = Launch();
-        Assert.Equal(2, second.getLaunchCount());
-        Assert.Equal(15, second.getShinyThingsCount());
+        Host.Launch();
+        Assert.False(Shown("OneButtonDialogPreFab(Clone)"));
     }
 }
