@@ -11,7 +11,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes
 {
-    public static readonly int[] PackStarsToUnlock = { 0, 27, 81, 9999 };
+    static readonly int[] PackStarsToUnlock = { 0, 27, 81, 9999 };
     static readonly ItemCategory[] PackStoreIds = { ItemCategory.none, ItemCategory.none, ItemCategory.hard_levels, ItemCategory.insane_levels };
 
     public static void Register()

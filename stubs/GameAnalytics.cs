@@ -5,12 +5,12 @@ namespace GameAnalyticsSDK
 
     public class GA_Progression
     {
-        public enum GAProgressionStatus { GAProgressionStatusUndefined, GAProgressionStatusStart, GAProgressionStatusComplete, GAProgressionStatusFail }
+        public enum GAProgressionStatus { GAProgressionStatusStart, GAProgressionStatusComplete, GAProgressionStatusFail }
     }
 
     public class GA_Resource
     {
-        public enum GAResourceFlowType { GAResourceFlowTypeUndefined, GAResourceFlowTypeSource, GAResourceFlowTypeSink }
+        public enum GAResourceFlowType { GAResourceFlowTypeSource, GAResourceFlowTypeSink }
     }
 
     public static class GameAnalytics

@@ -14,18 +14,11 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    public class AdFailedToLoadEventArgs : EventArgs
-    {
-        public string Message { get; set; }
-    }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
     public class CustomNativeEventArgs : EventArgs { }
 
-    public class Reward : EventArgs
-    {
-        public string Type { get; set; }
-        public double Amount { get; set; }
-    }
+    public class Reward : EventArgs { }
 
     public static class MobileAds
     {
@@ -76,7 +69,7 @@ namespace GoogleMobileAds.Api
         {
             Debug.Log("Ads: rewarded video shown " + adUnitId);
             adUnitId = null;
-            OnAdRewarded?.Invoke(this, new Reward { Type = "shiny_thing", Amount = 1 });
+            OnAdRewarded?.Invoke(this, new Reward());
         }
     }
 }

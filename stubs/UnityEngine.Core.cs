@@ -9,11 +9,11 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, Android, LinuxPlayer }
+    public enum RuntimePlatform { OSXPlayer, IPhonePlayer, Android }
 
-    public enum KeyCode { None, Escape }
+    public enum KeyCode { Escape }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { UpperLeft, MiddleCenter }
 
     /// <summary>Kept in memory, written by Save to PlayerPrefs.json in the working directory, read back at first use.</summary>
     public static class PlayerPrefs
@@ -149,14 +149,14 @@ namespace UnityEngine
         public static Quaternion identity { get { return new Quaternion(); } }
     }
 
-    /// <summary>Translation and scale only: the scripts use no rotation.</summary>
+    /// <summary>Only the scale: the scripts move and rotate nothing with it.</summary>
     public struct Matrix4x4
     {
-        public float m00, m11, m22, m03, m13, m23;
+        public float m00, m11;
 
         public static Matrix4x4 TRS(Vector3 position, Quaternion rotation, Vector3 scale)
         {
-            return new Matrix4x4 { m00 = scale.x, m11 = scale.y, m22 = scale.z, m03 = position.x, m13 = position.y, m23 = position.z };
+            return new Matrix4x4 { m00 = scale.x, m11 = scale.y };
         }
     }
 
