@@ -96,7 +96,7 @@ public static class Host
     {
         for (; t != null; t = t.parent)
         {
-            if (t is RectTransform rect && (rect.offsetMin.x >= UnityEngine.Screen.width || rect.offsetMin.y >= UnityEngine.Screen.height) && UnityEngine.Screen.width > 0) return true;
+            if (t is RectTransform rect && (rect.offsetMin.x >= UnityEngine.Screen.width || rect.offsetMin.y >= UnityEngine.Screen.height)) return true;
         }
         return false;
     }

@@ -76,7 +76,7 @@ public static class Scenes
         Button("NameOkButton", main.nameMenu, main.OnNameSelect, "OK");
 
         main.options = Ui("Options", menu, typeof(Animator));
-        main.box = Row(Ui("Box", main.options), 0);
+        main.box = Ui("Box", main.options);
         main.soundOn = Row(Button("SoundOnButton", menu, main.toggleMasterAudio, "Sound on"), 100);
         main.soundOff = Row(Button("SoundOffButton", menu, main.toggleMasterAudio, "Sound off"), 100);
         main.removeAds = Row(Button("RemoveAdsButton", main.options, null, "Remove ads"), 100);
