@@ -181,7 +181,6 @@ namespace UnityEngine
         {
             MarkDestroyed();
             transform.SetParent(null);
-            Engine.roots.Remove(this);
         }
 
         void MarkDestroyed()
