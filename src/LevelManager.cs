@@ -434,7 +434,7 @@ public class LevelManager : MonoBehaviour
     /// The early break assumes levels are held in ascending pack order, as loadLevels adds them.
     /// Returns 0 if the selected pack has no levels.
     /// </summary>
-    private int getMaxLevelNumberInPack()
+    public int getMaxLevelNumberInPack()
     {
 
         int maxLevelNumber = 0;

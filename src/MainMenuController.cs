@@ -93,11 +93,11 @@ public class MainMenuController : MonoBehaviour
     }
 
     /// <summary>
-    /// Plays the highest unlocked level of the selected pack.
+    /// Plays the highest unlocked level of the selected pack, or its last level once it is cleared.
     /// </summary>
     public void OnPlayGame()
     {
-        LevelManager.instance.setCurrentLevelNumber(LevelManager.instance.getMaxUnlockedLevelNumberInSelectedPack());
+        LevelManager.instance.setCurrentLevelNumber(Math.Min(LevelManager.instance.getMaxUnlockedLevelNumberInSelectedPack(), LevelManager.instance.getMaxLevelNumberInPack()));
         GameObject.Find("gameScript").GetComponent<gameScript>().Restart();
         SceneManager.LoadScene("play_court");
     }

@@ -139,7 +139,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void NextAtAPacksLastLevelGoesHome()
+    public void NextAtAPacksLastLevelGoesHomeAndPlayThenPlaysThatLevel()
     {
         FirstLaunch(("pack1_maxlevel", 18));
         PlayLevel(1, 18);
@@ -147,5 +147,8 @@ public class PlayTests
         Tap("NextButton");
         Assert.True(Shown("Pack1Menu"));
         Assert.Equal(18, LevelManager.instance.getCurrentLevel().number);
+        Tap("Pack1Back");
+        Tap("PlayButton");
+        Assert.StartsWith("<color=#ffffffff>Level: 18</color>\nGet 2200 or more points with exactly 7", Text("Achievement"));
     }
 }
