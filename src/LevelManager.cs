@@ -278,12 +278,16 @@ public class LevelManager : MonoBehaviour
 
 
     /// <summary>
-    /// Also clears the lifetime clean-shot tally held in this object.
+    /// Clears each level's score, completion and stars held in this object, and the lifetime
+    /// clean-shot tally. setLevelInfo only raises saved values, so the caller wipes PlayerPrefs.
     /// </summary>
     public void resetEverything()
     {
         for (int i = 0; i < levels.Count; i++)
         {
+            levels[i].top_score = CONSTANTS.DEFAULT_TOP_SCORE;
+            levels[i].done = CONSTANTS.LEVEL_DEFAULT;
+            levels[i].stars_earned = CONSTANTS.DEFAULT_STARS_EARNED;
             setLevelInfo(i, CONSTANTS.DEFAULT_TOP_SCORE, CONSTANTS.LEVEL_DEFAULT, CONSTANTS.DEFAULT_STARS_EARNED);
         }
         lifetimeCleanShotsTotal = 0;

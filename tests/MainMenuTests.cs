@@ -63,6 +63,8 @@ public class MainMenuTests
         FirstLaunch(("launch_count", 6), ("pack1_levelStars1", 3));
         Do("send MainMenu OnResetPlayerPrefs");
         Assert.False(PlayerPrefs.HasKey("pack1_levelStars1"));
+        Tap("Pack1");
+        Assert.False(Shown("Level1Star1On"));
         Host.Launch();
         Assert.Equal(1, GameStateManager.instance.getLaunchCount());
         Assert.Equal("0", Text("TotalStars"));
