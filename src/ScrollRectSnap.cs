@@ -97,17 +97,19 @@ public class ScrollRectSnap : MonoBehaviour
                 }
             }
 
-            // Hides the left arrow on the first page and the right arrow on the last; middle pages
-            // show both.
+            // Hides the left arrow on the first page and the right arrow on the last, showing the
+            // other one; middle pages show both.
             if(_currentScreenIndex + 1 == 1)//the real counting number starting at 1 for the scroller
             {
                 //disable left arrow
                 leftArrow.SetActive(false);
+                rightArrow.SetActive(NumberOfItems > 1);
             }
             else if(_currentScreenIndex + 1 == NumberOfItems)
             {
                 //disable right arrow
                 rightArrow.SetActive(false);
+                leftArrow.SetActive(true);
             }
             else
             {

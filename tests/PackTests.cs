@@ -41,6 +41,12 @@ public class PackTests
         Tap("LeftArrow");
         Assert.False(Shown("LeftArrow"));
         Assert.True(DotOn(1));
+
+        Find("PackScroller").GetComponent<ScrollRectSnap>().NumberOfItems = 2;
+        Tap("RightArrow");
+        Assert.False(Shown("RightArrow"));
+        Tap("LeftArrow");
+        Assert.True(Shown("RightArrow"));
     }
 
     [Fact]
