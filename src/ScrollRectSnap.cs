@@ -49,17 +49,16 @@ public class ScrollRectSnap : MonoBehaviour
         _horizontalPositions = new List<float>();
 
         // Records each page's content position by scrolling to it and reading the container back,
-        // e.g. 3 pages give 0, 0.5 and 1. NumberOfItems must be at least 2, since the divisor is
-        // NumberOfItems - 1.
+        // e.g. 3 pages give 0, 0.5 and 1; a single page gives 0.
         if (NumberOfItems > 0)
         {
             for (int i = 0; i < NumberOfItems; i++)
             {
                 // calculate the horizontal position
-                _horizontalPositions.Add((float)i / (float)(NumberOfItems - 1));
+                _horizontalPositions.Add((float)i / (float)System.Math.Max(NumberOfItems - 1, 1));
 
                 // move the items across
-                _scroll_rect.horizontalNormalizedPosition = (float)i / (float)(NumberOfItems - 1);
+                _scroll_rect.horizontalNormalizedPosition = (float)i / (float)System.Math.Max(NumberOfItems - 1, 1);
 
                 // store the position
                 _positions.Add(ScrollableItemsContainer.localPosition);
@@ -67,7 +66,7 @@ public class ScrollRectSnap : MonoBehaviour
         }
 
         // move back to starting page
-        _scroll_rect.horizontalNormalizedPosition = (float)(StartingItem - 1)/(float)(NumberOfItems - 1);
+        _scroll_rect.horizontalNormalizedPosition = (float)(StartingItem - 1)/(float)System.Math.Max(NumberOfItems - 1, 1);
     }
 
     void Update()
