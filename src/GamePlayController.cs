@@ -94,7 +94,7 @@ public class GamePlayController : MonoBehaviour
             // Plays an interstitial on every second pause. Clearing the alternate flag makes the
             // next adEvent skip its ad.
             showInterstitialAdCounter += 1;
-            if (showInterstitialAdCounter % 2 == 0)
+            if (showInterstitialAdCounter % AppSettings.kAdFreePauseCount == 0)
             {
                 showInterstitialAdCounter = 0;
                 GameStateManager.instance.alternateInterstitialShowAd = false;

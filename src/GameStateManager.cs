@@ -96,8 +96,8 @@ public class GameStateManager : MonoBehaviour {
                 data.launch_count = 1;
             }
             if (!PlayerPrefs.HasKey("first_launch_shiny_thing_reward")) {
-                this.shiny_things_count = 15;
-                GameAnalytics.NewResourceEvent(GAResourceFlowType.GAResourceFlowTypeSource, "shiny_thing", 15, "reward", "firstLaunch");
+                this.shiny_things_count = AppSettings.kShinyThingsRewardOnFirstLaunch;
+                GameAnalytics.NewResourceEvent(GAResourceFlowType.GAResourceFlowTypeSource, "shiny_thing", AppSettings.kShinyThingsRewardOnFirstLaunch, "reward", "firstLaunch");
                 PlayerPrefs.SetInt("first_launch_shiny_thing_reward", 1);
 
                 // Tutorial
@@ -135,19 +135,19 @@ public class GameStateManager : MonoBehaviour {
 
     public void bumpShinyThingsAfterPurchase(ItemCategory sku) {
         if(sku == ItemCategory.pileofdiamonds_con) {
-            this.shiny_things_count += 100;
-            GameAnalytics.NewResourceEvent(GAResourceFlowType.GAResourceFlowTypeSource, "shiny_thing", 100, "purchase", "pile");
+            this.shiny_things_count += AppSettings.kPileOfShinyThings;
+            GameAnalytics.NewResourceEvent(GAResourceFlowType.GAResourceFlowTypeSource, "shiny_thing", AppSettings.kPileOfShinyThings, "purchase", "pile");
         } else if (sku == ItemCategory.bagofdiamonds_con) {
-            this.shiny_things_count += 400;
-            GameAnalytics.NewResourceEvent(GAResourceFlowType.GAResourceFlowTypeSource, "shiny_thing", 400, "purchase", "bag");
+            this.shiny_things_count += AppSettings.kBagOfShinyThings;
+            GameAnalytics.NewResourceEvent(GAResourceFlowType.GAResourceFlowTypeSource, "shiny_thing", AppSettings.kBagOfShinyThings, "purchase", "bag");
 
         } else if (sku == ItemCategory.chestofdiamonds_con) {
-            this.shiny_things_count += 1000;
-            GameAnalytics.NewResourceEvent(GAResourceFlowType.GAResourceFlowTypeSource, "shiny_thing", 1000, "purchase", "chest");
+            this.shiny_things_count += AppSettings.kChestOfShinyThings;
+            GameAnalytics.NewResourceEvent(GAResourceFlowType.GAResourceFlowTypeSource, "shiny_thing", AppSettings.kChestOfShinyThings, "purchase", "chest");
 
         } else if (sku == ItemCategory.rewardedvideo) {
-            this.shiny_things_count += 10;
-            GameAnalytics.NewResourceEvent(GAResourceFlowType.GAResourceFlowTypeSource, "shiny_thing", 10, "purchase", "rewardedvideo");
+            this.shiny_things_count += AppSettings.kWatchVideoAndGetFreeShinyThings;
+            GameAnalytics.NewResourceEvent(GAResourceFlowType.GAResourceFlowTypeSource, "shiny_thing", AppSettings.kWatchVideoAndGetFreeShinyThings, "purchase", "rewardedvideo");
 
         }
         this.saveGameState();
@@ -160,7 +160,7 @@ public class GameStateManager : MonoBehaviour {
 
     public bool canShowAds() {
         int launchCount = PlayerPrefs.GetInt("ad_event_count", 1);
-        if (launchCount > 2 && !this.data.isAnyItemBought()) {
+        if (launchCount > AppSettings.kAdFreeGamePlayCount && !this.data.isAnyItemBought()) {
             return true;
         }
         return false;

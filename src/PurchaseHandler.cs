@@ -46,17 +46,17 @@ public class PurchaseHandler : MonoBehaviour
         // Description texts are optional; unassigned ones are skipped.
         if (shinyDescription1 != null)
         {
-            shinyDescription1.text = 100.ToString() + " Shiny Things";
+            shinyDescription1.text = AppSettings.kPileOfShinyThings + " Shiny Things";
         }
 
         if (shinyDescription2 != null)
         {
-            shinyDescription2.text = 400.ToString() + " Shiny Things";
+            shinyDescription2.text = AppSettings.kBagOfShinyThings + " Shiny Things";
         }
 
         if (shinyDescription3 != null)
         {
-            shinyDescription3.text = 1000.ToString() + " Super Shiny Things";
+            shinyDescription3.text = AppSettings.kChestOfShinyThings + " Super Shiny Things";
         }
     }
 

@@ -165,7 +165,7 @@ public class UIElementController : MonoBehaviour
         ratingCount++;
         // The count is written on every call, whether or not the prompt shows.
         PlayerPrefs.SetInt("rating_event_count", ratingCount);
-        if (ratingCount % 11 == 0)
+        if (ratingCount % AppSettings.kRatingDialogKeyEventCount == 0)
         {
             if (show_rating_dialog > 0)
             {
@@ -195,7 +195,7 @@ public class UIElementController : MonoBehaviour
         adEventCount++;
         PlayerPrefs.SetInt("ad_event_count", adEventCount);
         Debug.Log(adEventCount);
-        if (adEventCount % 1 == 0)
+        if (adEventCount % AppSettings.kAdDialogKeyEventCount == 0)
         {
             if (GameStateManager.instance.canShowAds())
             {
