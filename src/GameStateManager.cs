@@ -159,8 +159,8 @@ public class GameStateManager : MonoBehaviour {
 
 
     public bool canShowAds() {
-        int launchCount = PlayerPrefs.GetInt("ad_event_count", 1);
-        if (launchCount > AppSettings.kAdFreeGamePlayCount && !this.data.isAnyItemBought()) {
+        int adEventCount = PlayerPrefs.GetInt("ad_event_count", 1);
+        if (adEventCount > AppSettings.kAdFreeGamePlayCount && !this.data.isAnyItemBought()) {
             return true;
         }
         return false;

@@ -791,59 +791,59 @@ public class LevelManager : MonoBehaviour
 
         // Both lines resolve the same current level; the type must have an entry in messages or
         // the lookup throws.
-        LevelType largeType = LevelManager.instance.getCurrentLevel().type;
-        Level largeLevel = LevelManager.instance.getCurrentLevel();
+        LevelType levelType = LevelManager.instance.getCurrentLevel().type;
+        Level level = LevelManager.instance.getCurrentLevel();
 
-        string toReturn = messages[largeType];
-        switch (largeType)
+        string toReturn = messages[levelType];
+        switch (levelType)
         {
             case LevelType.BASKETS:
-                toReturn = String.Format(toReturn, largeLevel.baskets_target);
+                toReturn = String.Format(toReturn, level.baskets_target);
                 break;
             case LevelType.BASKETS_IN_ROW:
-                toReturn = String.Format(toReturn, largeLevel.baskets_target);
+                toReturn = String.Format(toReturn, level.baskets_target);
                 break;
             case LevelType.BASKETS_IN_LIMITED_SHOTS:
-                toReturn = String.Format(toReturn, largeLevel.baskets_target, largeLevel.limit);
+                toReturn = String.Format(toReturn, level.baskets_target, level.limit);
                 break;
             case LevelType.BASKETS_IN_ROW_WITH_EXACTLY_CLEAN:
-                toReturn = String.Format(toReturn, largeLevel.baskets_target, largeLevel.clean_baskets_target);
+                toReturn = String.Format(toReturn, level.baskets_target, level.clean_baskets_target);
                 break;
             case LevelType.BASKETS_IN_ROW_IN_LIMITED_SHOTS:
-                toReturn = String.Format(toReturn, largeLevel.baskets_target, largeLevel.limit);
+                toReturn = String.Format(toReturn, level.baskets_target, level.limit);
                 break;
             case LevelType.BASKETS_WITH_CLEAN_SHOTS:
-                toReturn = String.Format(toReturn, largeLevel.baskets_target, largeLevel.clean_baskets_target);
+                toReturn = String.Format(toReturn, level.baskets_target, level.clean_baskets_target);
                 break;
             case LevelType.BASKETS_WITH_CLEAN_SHOTS_IN_LIMITED_SHOTS:
-                toReturn = String.Format(toReturn, largeLevel.baskets_target, largeLevel.clean_baskets_target, largeLevel.limit);
+                toReturn = String.Format(toReturn, level.baskets_target, level.clean_baskets_target, level.limit);
                 break;
             case LevelType.BASKETS_WITH_EXACTLY_CLEAN:
-                toReturn = String.Format(toReturn, largeLevel.baskets_target, largeLevel.clean_baskets_target);
+                toReturn = String.Format(toReturn, level.baskets_target, level.clean_baskets_target);
                 break;
             case LevelType.BASKETS_WITH_EXACTLY_CLEAN_IN_LIMITED_SHOTS:
-                toReturn = String.Format(toReturn, largeLevel.baskets_target, largeLevel.clean_baskets_target, largeLevel.limit);
+                toReturn = String.Format(toReturn, level.baskets_target, level.clean_baskets_target, level.limit);
                 break;
             case LevelType.CLEAN_SHOTS:
-                toReturn = String.Format(toReturn, largeLevel.clean_baskets_target);
+                toReturn = String.Format(toReturn, level.clean_baskets_target);
                 break;
             case LevelType.CLEAN_IN_LIMITED_SHOTS:
-                toReturn = String.Format(toReturn, largeLevel.clean_baskets_target, largeLevel.limit);
+                toReturn = String.Format(toReturn, level.clean_baskets_target, level.limit);
                 break;
             case LevelType.SCORE:
-                toReturn = String.Format(toReturn, largeLevel.score_target);
+                toReturn = String.Format(toReturn, level.score_target);
                 break;
             case LevelType.SCORE_WITH_AT_LEAST_CLEAN:
-                toReturn = String.Format(toReturn, largeLevel.score_target, largeLevel.clean_baskets_target);
+                toReturn = String.Format(toReturn, level.score_target, level.clean_baskets_target);
                 break;
             case LevelType.SCORE_WITH_EXACTLY_CLEAN:
-                toReturn = String.Format(toReturn, largeLevel.score_target, largeLevel.clean_baskets_target);
+                toReturn = String.Format(toReturn, level.score_target, level.clean_baskets_target);
                 break;
             case LevelType.SCORE_IN_LIMITED_SHOTS:
-                toReturn = String.Format(toReturn, largeLevel.score_target, largeLevel.limit);
+                toReturn = String.Format(toReturn, level.score_target, level.limit);
                 break;
             case LevelType.BALLS:
-                toReturn = String.Format(toReturn, largeLevel.shots_target);
+                toReturn = String.Format(toReturn, level.shots_target);
                 break;
 
         }

@@ -37,8 +37,8 @@ public class PackItemController : MonoBehaviour
             {
                 lockText.text = "Earn " + starsToUnlock.ToString() + " stars \n OR";
                 unlockButton.gameObject.SetActive(true);
-                StoreItem me = GCStoreManager.instance.getStoreItem(storeId);
-                unlockButtonText.text = me.price;
+                StoreItem storeItem = GCStoreManager.instance.getStoreItem(storeId);
+                unlockButtonText.text = storeItem.price;
             }
             else
             {
@@ -100,10 +100,10 @@ public class PackItemController : MonoBehaviour
             }
             else
             {
-                StoreItem me = GCStoreManager.instance.getStoreItem(storeId);
-                if (storeId != ItemCategory.none && me.price != string.Empty)
+                StoreItem storeItem = GCStoreManager.instance.getStoreItem(storeId);
+                if (storeId != ItemCategory.none && storeItem.price != string.Empty)
                 {
-                    unlockButtonText.text = me.price;
+                    unlockButtonText.text = storeItem.price;
                 }
             }
         }
