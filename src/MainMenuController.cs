@@ -33,7 +33,6 @@ public class MainMenuController : MonoBehaviour
         nameMenu.SetActive(false);
         AdvertisementManager.instance.reportAppOpen();
         AdvertisementManager.instance.createBanner();
-        string s = PlayerPrefs.GetString("name", "player");
         refreshSoundBtns();
         restorePurchases.SetActive(false);
         resetAll.SetActive(false);

@@ -55,10 +55,10 @@ public class ScrollRectSnap : MonoBehaviour
             for (int i = 0; i < NumberOfItems; i++)
             {
                 // calculate the horizontal position
-                _horizontalPositions.Add((float)i / (float)System.Math.Max(NumberOfItems - 1, 1));
+                _horizontalPositions.Add((float)i / System.Math.Max(NumberOfItems - 1, 1));
 
                 // move the items across
-                _scroll_rect.horizontalNormalizedPosition = (float)i / (float)System.Math.Max(NumberOfItems - 1, 1);
+                _scroll_rect.horizontalNormalizedPosition = (float)i / System.Math.Max(NumberOfItems - 1, 1);
 
                 // store the position
                 _positions.Add(ScrollableItemsContainer.localPosition);
@@ -66,7 +66,7 @@ public class ScrollRectSnap : MonoBehaviour
         }
 
         // move back to starting page
-        _scroll_rect.horizontalNormalizedPosition = (float)(StartingItem - 1)/(float)System.Math.Max(NumberOfItems - 1, 1);
+        _scroll_rect.horizontalNormalizedPosition = (float)(StartingItem - 1)/System.Math.Max(NumberOfItems - 1, 1);
     }
 
     void Update()

@@ -16,7 +16,7 @@ public class StoreConfig : MonoBehaviour {
         try {
             storeConfig = JsonConvert.DeserializeObject<StoreConfiguration>(data.text);
         } catch (System.Exception e) {
-            Debug.Log(string.Concat(new object[] { "Data Content Loading Error: ", e.Message }));
+            Debug.Log("Data Content Loading Error: " + e.Message);
         }
     }
 
